@@ -1,6 +1,6 @@
 #region Using Directives
 
-using Reconstruction.Utils.Debugger;
+using Utils.Debugger;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -72,7 +72,7 @@ namespace Reconstruccion.EventTracker
 
 			if (Config.ShouldStoreLocal)
 			{
-				LocalTracker.SaveWithParametersToDisk(scene, null);
+				LocalTracker.SaveWithParametersToDisk("Scene Loaded " + scene, null);
 				return;
 			}
 

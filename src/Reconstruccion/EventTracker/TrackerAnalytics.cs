@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Ink.Runtime;
 using AC;
 using UnityEngine.SceneManagement;
 
@@ -19,8 +18,11 @@ namespace Reconstruccion.EventTracker
 		private void Awake()
 		{
 			// Paired with the removal in OnDestroy so a destroyed tracker is not left subscribed
-			// to the static event.
+			// to the static events.
 			EventManager.OnStartSpeech += StartedSpeech;
+			EventManager.OnHotspotInteract += OnHotspotInteracted;
+			EventManager.OnInventoryAdd += OnInventoryAdded;
+			SceneManager.sceneLoaded += SceneLoaded;
 		}
 
 		private void OnHotspotInteracted(Hotspot hotspot, Button button)
@@ -45,11 +47,14 @@ namespace Reconstruccion.EventTracker
 		private void OnDestroy()
 		{
 			EventManager.OnStartSpeech -= StartedSpeech;
+			EventManager.OnHotspotInteract -= OnHotspotInteracted;
+			EventManager.OnInventoryAdd -= OnInventoryAdded;
+			SceneManager.sceneLoaded -= SceneLoaded;
 		}
 
 		private void SceneLoaded( Scene scene, LoadSceneMode loadMode)
 		{
-			EventTrackerHelper.TrackSceneLoaded("Scene Loaded " + scene.name);
+			EventTrackerHelper.TrackSceneLoaded(scene.name);
 		}
 	}
 }

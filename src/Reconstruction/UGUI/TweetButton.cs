@@ -1,5 +1,6 @@
 using System;
 using AC;
+using Action = System.Action;
 using Fabric.Twitter;
 using UnityEngine;
 

@@ -156,8 +156,7 @@ namespace Reconstruction.Dbg.Detail
 			string data = string.Empty;
 			
 			foreach (KeyValuePair<string, int> o in this.sceneLoaded) {
-				// Entries are concatenated with no separator between scenes.
-				data += o.Value + " " + o.Key;
+				data += o.Value + " " + o.Key + '\n';
 			}
 			
 			return data;
@@ -193,7 +192,7 @@ namespace Reconstruction.Dbg.Detail
 			foreach (var item in splitData) {
 				if (item.Contains ("*Scene Loaded ")) {
 					AddElementToScene (item);
-				} else if (item.Contains ("- Option")) {
+				} else if (item.Contains ("Option : ")) {
 					AddElementToOptions (item);
 				}
 			}
@@ -208,9 +207,9 @@ namespace Reconstruction.Dbg.Detail
 		
 		void AddElementToScene (string element)
 		{
-			// Stripping the marker makes the scene name the key, so repeated loads count up, for
-			// example two loads of one scene give 2.
-			string cleanData = element.Replace ("*Scene Loaded ", string.Empty);
+			// The scene name alone, without the marker, the line breaks around it or the file's
+			// header, is the key, so repeated loads count up: two loads of one scene give 2.
+			string cleanData = element.Substring (element.IndexOf ("*Scene Loaded ") + "*Scene Loaded ".Length).Trim ();
 						
 			if (sceneLoaded.ContainsKey (cleanData)) {
 				sceneLoaded [cleanData] += 1;

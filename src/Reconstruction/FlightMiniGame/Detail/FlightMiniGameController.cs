@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using AC;
+using Action = System.Action;
 using Reconstruction.FlightMiniGame;
 
 namespace Reconstruction.FlightMiniGame.Detail

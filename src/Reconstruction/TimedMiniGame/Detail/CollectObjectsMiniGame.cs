@@ -42,8 +42,8 @@ namespace Reconstruction.TimedMiniGame.Detail
 
         public void PickCollectable(CollectableBehaviour collectable)
         {
-            // With a limit of 3 a pick is accepted while 0 to 3 are held, so the list can reach 4.
-            if (this.collectablesPicked.Count <= this.limitObjectsCanCarry)
+            // With a limit of 3 a pick is accepted while 0 to 2 are held, so the list stops at 3.
+            if (this.collectablesPicked.Count < this.limitObjectsCanCarry)
             {
                 this.collectablesPicked.Add(collectable);
                 this.menuUI.ShowMessageOnPick();

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using AC;
+using Action = System.Action;
 using System;
 
 namespace Reconstruction.TimedMiniGame.Detail

@@ -1,4 +1,4 @@
-using Reconstruction.Utils.Debugger;
+using Utils.Debugger;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -35,7 +35,7 @@ namespace Reconstruction.UI.Detail
             }
             else
             {
-                Reconstruction.Utils.Debugger.Logger.Log("The scene " + scene.name + " no has objectives.", DebugLogType.Objectives);
+                Utils.Debugger.Logger.Log("The scene " + scene.name + " no has objectives.", DebugLogType.Objectives);
             }
         }
 

@@ -1,0 +1,5 @@
+public enum CharacterTypeId
+{
+    Character_1,
+    Character_2
+}

@@ -1,0 +1,6 @@
+public enum ExpressionTypeId
+{
+    Neutral,
+    Happy,
+    Sad
+}

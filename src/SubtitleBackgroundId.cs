@@ -1,0 +1,5 @@
+public enum SubtitleBackgroundId
+{
+    Default,
+    Thought
+}
