@@ -47,7 +47,7 @@ namespace UnityEngine
             string json = File.ReadAllText(file);
             string script = JsonDocument.Parse(json).RootElement.GetProperty("m_Script").GetString();
             Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-                .First(t => t.Name == script || t.FullName == script);
+                .First(t => (t.Name == script || t.FullName == script) && typeof(ScriptableObject).IsAssignableFrom(t));
             asset = ScriptableObject.Create(type, a => JsonUtility.FromJsonOverwrite(json, a));
             asset.name = path;
             loaded[path] = asset;
@@ -113,11 +113,18 @@ namespace UnityEngine
         public WWW(string url)
         {
             if (!url.StartsWith("file://"))
+            {
                 error = "Cannot connect to " + url + ": no network here";
-            else if (!File.Exists(url.Substring(7)))
-                error = "Couldn't open file " + url.Substring(7);
-            else
+                return;
+            }
+            try
+            {
                 text = File.ReadAllText(url.Substring(7));
+            }
+            catch (IOException e)
+            {
+                error = e.Message;
+            }
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version)
