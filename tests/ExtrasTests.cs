@@ -38,7 +38,7 @@ public class ExtrasTests : GameTest
         return type;
     }
 
-    static ObjectToUnlock Item(UnlockeableObjectsId id, ArchiveMenuTypeId type, string name, int chapter, AudioClip audio, string url)
+    internal static ObjectToUnlock Item(UnlockeableObjectsId id, ArchiveMenuTypeId type, string name, int chapter, AudioClip audio, string url)
     {
         var item = new ObjectToUnlock();
         Host.Set(item, "id", id, "archiveType", type, "visibleName", name, "translatedVisibleName", name + " (en)", "chapter", chapter, "audio", audio,

@@ -185,9 +185,7 @@ namespace AC
                 while (run == runs && pause > 0f && action.isRunning)
                 {
                     yield return new WaitForSeconds(pause);
-                    if (run != runs)
-                        yield break;
-                    pause = action.Run();
+                    pause = run == runs && action.isRunning ? action.Run() : 0f;
                 }
                 // An action may have stopped this list, or started it again, while it ran.
                 if (run != runs || action is ActionCheck check && !check.CheckCondition())
