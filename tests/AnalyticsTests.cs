@@ -96,4 +96,13 @@ public class AnalyticsTests : GameTest
         Assert.Contains(Host.gui, g => g.text.Contains("*¿Vamos?") && g.text.Contains("Option : 2"));
         Assert.Contains(Host.gui, g => g.text == "Close Analytics File");
     }
+
+    [Fact]
+    public void AnOptionWithoutATrackerLogsAnErrorAndRecordsNothing()
+    {
+        UnityEngine.Object.Destroy(UnityEngine.Object.FindObjectOfType<TrackerAnalytics>());
+        ClickOption("1 Nada");
+        Assert.True(Logged("Error: There is no Reconstruccion.EventTracker.TrackerAnalytics added in the scene"));
+        Assert.Equal("", AnalyticsFile);
+    }
 }

@@ -130,4 +130,16 @@ public class ExtrasTests : GameTest
         Assert.True(Logged("Warning: Archive menu can't be opened because Object_1"));
         Assert.False(PlayerPrefs.HasKey("Unlockable_Object_1"));
     }
+
+    [Fact]
+    public void LookupsOfUnknownIdsWarnAndGiveAnEmptyEntry()
+    {
+        Assert.Null(Host.Create<CharactersExpressions>().GetExpressionByIds(CharacterTypeId.Character_1, ExpressionTypeId.Sad).Image);
+        Assert.Null(Host.Create<SubtitleBackgrounds>().GetBackgroundById(SubtitleBackgroundId.Thought).Image);
+        Assert.Null(archiveTypes.GetObjectFromId((ArchiveMenuTypeId)7).MenuArchiveName);
+        Assert.Null(Host.Create<UnlockableObjects>().GetObjectFromId(UnlockeableObjectsId.Object_3).VisibleName);
+        Assert.Null(Host.Create<UnlockableChapters>().GetObjectFromId(UnlockableChaptersId.Chapter_2).SceneName);
+        Assert.Equal(new[] { "Warning: The characterId Character_1 with  expressionId Sad not found.", "Warning: The id Thought not found.", "Warning: The id 7 not found.",
+            "Warning: The id Object_3 not found.", "Warning: The id Chapter_2 not found." }, Host.logs);
+    }
 }

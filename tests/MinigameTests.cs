@@ -135,7 +135,7 @@ public class MinigameTests : GameTest
         {
             GameObject collectable = Obj("Log " + i);
             Host.Add<MeshRenderer>(collectable);
-            collectables[i] = Host.Add<CollectableBehaviour>(collectable, "points", 4f, "collectableHotspot", Host.Add<Hotspot>(collectable));
+            collectables[i] = Host.Add<CollectableBehaviour>(collectable, "points", i < 2 ? 4f : 2f, "collectableHotspot", Host.Add<Hotspot>(collectable));
         }
         GameObject menu = Obj("Collect menu");
         message = Obj("Message", menu, false);
@@ -174,7 +174,7 @@ public class MinigameTests : GameTest
 
         collectables[2].Picked();
         collect.DeliverCollectables();
-        Assert.Equal("12/10", score.text);
+        Assert.Equal("10/10", score.text);
         Assert.True(finished.activeSelf);
         Assert.False(collect.IsActive);
         Assert.False(message.activeInHierarchy);
