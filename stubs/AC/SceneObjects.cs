@@ -71,7 +71,6 @@ namespace AC
 
     public class InvItem
     {
-        public int id;
         public string label;
     }
 

@@ -10,9 +10,7 @@ namespace DG.Tweening
     {
         Unset,
         Linear,
-        InQuad,
-        OutQuad,
-        InOutQuad
+        OutQuad
     }
 
     public delegate void TweenCallback();
@@ -42,17 +40,8 @@ namespace DG.Tweening
 
         float Eased(float t)
         {
-            switch (ease)
-            {
-                case Ease.Linear:
-                    return t;
-                case Ease.InQuad:
-                    return t * t;
-                case Ease.InOutQuad:
-                    return t < 0.5f ? 2 * t * t : 1 - 2 * (1 - t) * (1 - t);
-                default:
-                    return 1 - (1 - t) * (1 - t);
-            }
+            // Unset takes the default ease, OutQuad.
+            return ease == Ease.Linear ? t : 1 - (1 - t) * (1 - t);
         }
 
         /// <summary>Moves one frame on; true once the tween is over.</summary>

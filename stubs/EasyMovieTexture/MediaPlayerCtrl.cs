@@ -9,10 +9,8 @@ public class MediaPlayerCtrl : MonoBehaviour
     public enum MEDIAPLAYER_STATE
     {
         NOT_READY,
-        READY,
         END,
         PLAYING,
-        PAUSED,
         STOPPED,
         ERROR
     }

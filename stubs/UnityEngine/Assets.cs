@@ -192,7 +192,6 @@ namespace UnityEngine
         public Material material
         {
             get { return instance ?? (instance = new Material { name = name + " (Instance)" }); }
-            set { instance = value; }
         }
     }
 

@@ -7,13 +7,11 @@ namespace UnityEngine
 {
     public enum TextAnchor
     {
-        UpperLeft,
-        MiddleCenter
+        UpperLeft
     }
 
     public enum ScaleMode
     {
-        StretchToFill,
         ScaleAndCrop
     }
 

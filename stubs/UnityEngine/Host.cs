@@ -270,14 +270,12 @@ namespace UnityEngine
             map[original] = copy;
             Transform from = original.transform, to = copy.transform;
             map[from] = to;
-            to.localPosition = from.localPosition;
-            to.localRotation = from.localRotation;
-            to.localScale = from.localScale;
-            ((RectTransform)to).sizeDelta = ((RectTransform)from).sizeDelta;
             if (parent != null)
                 to.SetParent(parent);
             to.localPosition = from.localPosition;
             to.localRotation = from.localRotation;
+            to.localScale = from.localScale;
+            ((RectTransform)to).sizeDelta = ((RectTransform)from).sizeDelta;
             foreach (Component component in original.components.Where(c => !(c is Transform)))
             {
                 var clone = (Component)Activator.CreateInstance(component.GetType(), true);

@@ -10,10 +10,8 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        WindowsEditor,
         LinuxPlayer,
-        Android,
-        IPhonePlayer
+        Android
     }
 
     public enum SystemLanguage
@@ -21,7 +19,6 @@ namespace UnityEngine
         English,
         French,
         German,
-        Portuguese,
         Spanish
     }
 
@@ -34,15 +31,11 @@ namespace UnityEngine
 
     public enum DeviceType
     {
-        Unknown,
-        Handheld,
-        Console,
         Desktop
     }
 
     public enum KeyCode
     {
-        None,
         C,
         Escape,
         LeftArrow,
@@ -53,8 +46,6 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
-        Stationary,
         Ended,
         Canceled
     }
