@@ -185,7 +185,7 @@ namespace AC
                 while (run == runs && pause > 0f && action.isRunning)
                 {
                     yield return new WaitForSeconds(pause);
-                    pause = run == runs && action.isRunning ? action.Run() : 0f;
+                    pause = action.isRunning ? action.Run() : 0f;
                 }
                 // An action may have stopped this list, or started it again, while it ran.
                 if (run != runs || action is ActionCheck check && !check.CheckCondition())
