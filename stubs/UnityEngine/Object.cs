@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine, not the engine itself: the object model (objects, components,
 // messages, coroutines) that the game's scripts run on in a console host. See Host.cs for how a
-// host drives it.
+// host drives it. Simpler than the engine: Destroy takes effect at once, every object carries a
+// RectTransform, and FixedUpdate runs once a frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
