@@ -103,7 +103,7 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in Live().OfType<MonoBehaviour>())
             {
                 foreach (Coroutine coroutine in behaviour.coroutines.ToArray())
-                    if (coroutine.Ready && behaviour.gameObject.activeInHierarchy)
+                    if (coroutine.Ready)
                         coroutine.Step();
                 behaviour.coroutines.RemoveAll(c => c.done);
             }
@@ -124,7 +124,7 @@ namespace UnityEngine
 
         static List<Component> Live()
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).Where(c => c.IsLive).ToList();
+            return GameObject.all.SelectMany(g => g.components).Where(c => c.IsLive).ToList();
         }
 
         static void Send(string message)
