@@ -54,8 +54,9 @@ public class RateUs
     private void ShowRateUsUI()
     {
         var ratePopUp = RateUsUIFactory.GetUI(config);
-        // A new popup is created on every ask, so this handler never piles up on one instance.
-        ratePopUp.OnComplete += OnRatePopUpClose;
+        // The editor prompt is one instance reused on every ask, so the handler is assigned rather
+        // than added.
+        ratePopUp.OnComplete = OnRatePopUpClose;
         ratePopUp.Show();
     }
 

@@ -1,5 +1,9 @@
+using AC;
+using UnityEngine;
+
 /// <summary>
-/// Always returns the native popup. The menu name field is not read here.
+/// In the editor returns the menu prompt on the canvas of the rate us menu; everywhere else the
+/// native popup.
 /// </summary>
 public class RateUsUIFactory
 {
@@ -7,6 +11,11 @@ public class RateUsUIFactory
 
     public static IRateUsUI GetUI(RateUsConfig config)
     {
+        if (Application.isEditor)
+        {
+            return PlayerMenus.GetMenuWithName(rateUsMenuName).canvas.GetComponent<EditorRateUsUI>();
+        }
+
         return new NativeRateUsUI(config);
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using AC;
 using UnityEngine;
 using Xunit;
@@ -38,18 +37,26 @@ public class RateUsTests : GameTest
     public void TheMenuPromptShowsItsMenuAndEachButtonClosesItAndReportsItsAnswer()
     {
         Menu menu = AddMenu("Rate Us", out GameObject canvas);
-        var prompt = Add<EditorRateUsUI>("Prompt");
-        var answers = new List<MNDialogResult>();
-        prompt.OnComplete = answers.Add;
-        prompt.Show();
+        var prompt = Host.Add<EditorRateUsUI>(canvas);
+        ActionList afterRate = Add<ActionList>("After rate", "actions", new[] { Action<ActionDebugLog>("message", "after rate") });
+        var controller = Add<RateUsController>("Rate us", "config", Host.Create<RateUsConfig>(), "actionAfterRate", afterRate);
+        PlayerPrefs.SetInt("Chapter_Unlock_Chapter_1", 1);
+        Application.isEditor = true;
+
+        controller.TryAskForRating();
+        Assert.True(canvas.activeSelf);
+        prompt.OnLater();
+        Assert.False(menu.IsEnabled());
+        Assert.Single(Host.logs);
+
+        controller.TryAskForRating();
         Assert.True(canvas.activeSelf);
         prompt.OnAccept();
-        Assert.False(menu.IsEnabled());
-        prompt.Show();
-        prompt.OnLater();
-        prompt.Show();
-        prompt.OnReject();
         Assert.False(canvas.activeSelf);
-        Assert.Equal(new[] { MNDialogResult.YES, MNDialogResult.LATER, MNDialogResult.NO }, answers);
+        Assert.Equal(2, Host.logs.Count);
+
+        controller.TryAskForRating();
+        Assert.False(canvas.activeSelf);
+        Assert.Equal(3, Host.logs.Count);
     }
 }
