@@ -72,7 +72,7 @@ public class MinigameTests : GameTest
         var behaviours = new GuardBehaviourBase[]
         {
             Host.Add<GuardBehaviourIdle>(guard, "idleDuration", 1f),
-            Host.Add<GuardBehaviourRotate>(guard, "angle", new Vector3(0, 90, 0), "rotationDuration", 1f),
+            Host.Add<GuardBehaviourRotate>(guard, "angle", new Vector3(0, 120, 0), "rotationDuration", 0.5f),
             Host.Add<GuardBehaviourPatrol>(guard, "waypoints", new[] { Point("Waypoint", new Vector3(5, 0, 0)) }, "navigationAgent", Host.Add<NavMeshAgent>(guard)),
         };
         Host.Add<AIGuard>(guard, "visionCone", Host.Add<AIConeDetection>(guard), "behaviuors", behaviours);
@@ -90,8 +90,8 @@ public class MinigameTests : GameTest
         Assert.Equal("Idle", guardAnimator.stateName);
         Host.Run(1.1f);
         Assert.Equal("Turn_", guardAnimator.stateName);
-        Host.Run(1.1f);
-        Assert.Equal(90, guardAnimator.transform.eulerAngles.y, 0);
+        Host.Run(0.6f);
+        Assert.Equal(120, guardAnimator.transform.eulerAngles.y, 1);
         Assert.Equal("Walking", guardAnimator.stateName);
         Host.Run(2);
         Assert.Equal(new Vector3(5, 0, 0), guardAnimator.transform.position);
@@ -105,7 +105,7 @@ public class MinigameTests : GameTest
         controller.TryStartGame();
         ActionList running = Add<ActionList>("Running", "actions", new AC.Action[] { Action<ActionSpeech>() });
         running.Interact();
-        Host.Run(1.5f);
+        Host.Run(0.5f);
         KickStarter.player.transform.position = new Vector3(0, 0, 5);
         Host.Frame();
         Assert.False(controller.IsActive);

@@ -57,13 +57,13 @@ namespace Reconstruction.FlightMiniGame.Detail
 
             while (t < 1)
             {
-                // The loop leaves once t reaches 1 without setting t = 1, so the final frame can
-                // stop just short of the target.
                 Transform.rotation = Quaternion.Lerp(fromAngle, toAngle, t);
 
                 yield return null;
                 t += Time.deltaTime / inTime;
             }
+
+            Transform.rotation = toAngle;
         }
     }
 }
