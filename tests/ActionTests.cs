@@ -112,5 +112,10 @@ public class ActionTests : GameTest
         Assert.False(list.IsRunning());
         Assert.True(canvas.activeSelf);
         Assert.Equal(MediaPlayerCtrl.MEDIAPLAYER_STATE.PLAYING, player.GetCurrentState());
+
+        ActionPlayEasyMovieTexture noPlayer = Action<ActionPlayEasyMovieTexture>("movieCanvas", canvas, "willWait", true);
+        Assert.False(RunList(1, noPlayer).IsRunning());
+        noPlayer.Skip();
+        Assert.False(canvas.activeSelf);
     }
 }

@@ -118,6 +118,7 @@ public class ExtrasTests : GameTest
         imageMenu.TurnOff(false);
         Host.Run(0.3f);
         Assert.False(list.IsRunning());
+        Assert.False(RunList(1, Action<ActionOpenArchiveMenu>("archiveTypes", archiveTypes)).IsRunning());
     }
 
     [Fact]

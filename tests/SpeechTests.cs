@@ -22,7 +22,7 @@ public class SpeechTests : GameTest
         EventManager.OnStartSpeech += (speaker, text, lineID) => spoken.Add(text);
 
         RunList(2, Action<ActionSpeechExtend>("shouldBeShowFacialExpression", true, "characterType", CharacterTypeId.Character_2,
-            "expressionType", ExpressionTypeId.Happy, "subtitleBackgroundId", SubtitleBackgroundId.Thought, "messageText", "Hola"));
+            "expressionType", ExpressionTypeId.Happy, "subtitleBackgroundId", SubtitleBackgroundId.Thought, "changeSubtitleBackground", true, "messageText", "Hola"));
         Assert.True(face.enabled);
         Assert.Equal("Character_2_Happy", face.sprite.name);
         Assert.Equal("Subtitle_Thought", background.sprite.name);
@@ -31,7 +31,7 @@ public class SpeechTests : GameTest
         RunList(2, Action<ActionSpeechExtend>("messageText", "Adiós"));
         Assert.False(face.enabled);
         Assert.Null(face.sprite);
-        Assert.Equal("Subtitle_Default", background.sprite.name);
+        Assert.Equal("Subtitle_Thought", background.sprite.name);
         Assert.Equal(new[] { "Hola", "Adiós" }, spoken);
     }
 }

@@ -23,9 +23,9 @@ namespace AC
 
 		public override float Run ()
 		{	
-			// The menu name is looked up every frame from the item's archive type, so
-			// unlockableObjects must be assigned even for the waiting frames.
-			Menu menu = PlayerMenus.GetMenuWithName (GetMenuName());
+			// The menu name is looked up every frame from the item's archive type; with no valid
+			// item there is no menu, so the action ends on its next frame.
+			Menu menu = unlockableObjects != null && unlockableObjects.IsValidItem (selectedObjectId) ? PlayerMenus.GetMenuWithName (GetMenuName()) : null;
 
 			if (isRunning == false) {
 				isRunning = true;

@@ -20,8 +20,8 @@ namespace AC
 		
 		public override float Run ()
 		{
-			// isRunning is set inside PlayVideo, so with no player the next call still sees false
-			// and the step never advances.
+			// isRunning is set inside PlayVideo, so with no player it stays false and the list goes
+			// on after the pause.
 			if (isRunning == false) {
 				
 				if(mediaCtrl != null)
@@ -85,7 +85,8 @@ namespace AC
 		{
 			base.Skip ();
 			
-			mediaCtrl.Stop ();
+			if (mediaCtrl != null)
+				mediaCtrl.Stop ();
 			OnVideoEnd ();
 		}
 	}

@@ -30,7 +30,8 @@ namespace AC
 			// Only prepared before the first run, so the UI is set before the subtitle appears.
 			if (KickStarter.dialog && KickStarter.stateHandler && !isRunning ) {
 				SetUpFacialExpression ();
-				SetUpSubtitleBackground ();
+				if (changeSubtitleBackground)
+					SetUpSubtitleBackground ();
 			}
 				
 			return base.Run ();
@@ -81,7 +82,7 @@ namespace AC
 		}
 
 		/// <summary>
-		/// Runs even when changeSubtitleBackground is false, so the background is always replaced.
+		/// Runs only when changeSubtitleBackground is set; otherwise the background stays as it is.
 		/// </summary>
 		void SetUpSubtitleBackground()
 		{
