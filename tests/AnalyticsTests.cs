@@ -72,12 +72,8 @@ public class AnalyticsTests : GameTest
     [Fact]
     public void TheCheatsViewerCountsSceneLoadsAndListsTheOptions()
     {
-        SceneManager.LoadScene("Forest");
-        SceneManager.LoadScene("Forest");
-        SceneManager.LoadScene("Cave");
-        EventManager.RaiseStartSpeech(null, "¿Vamos?", 4);
-        ClickOption("2 Sí");
         GameObject cheatsObject = Obj("Cheats");
+        UnityEngine.Object.DontDestroyOnLoad(cheatsObject);
         Host.Add<SystemInformation>(cheatsObject);
         var viewer = new AnalyticsCheats();
         Host.Set(viewer, "buttons", new[] { "Scenes", "Conversations" });
@@ -86,6 +82,19 @@ public class AnalyticsTests : GameTest
         Host.Press(KeyCode.C);
         Host.Frame();
         Host.Release(KeyCode.C);
+        // Opened before any event is stored, the viewer is empty.
+        foreach (string button in new[] { "Open Analytics File", "Scenes", "Close Analytics File" })
+        {
+            Host.Click(button);
+            Host.Frame();
+        }
+        Assert.Contains(("", Color.white), Host.gui);
+
+        SceneManager.LoadScene("Forest");
+        SceneManager.LoadScene("Forest");
+        SceneManager.LoadScene("Cave");
+        EventManager.RaiseStartSpeech(null, "¿Vamos?", 4);
+        ClickOption("2 Sí");
         Host.Click("Open Analytics File");
         Host.Frame();
         Host.Click("Scenes");

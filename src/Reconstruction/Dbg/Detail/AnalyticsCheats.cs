@@ -175,7 +175,8 @@ namespace Reconstruction.Dbg.Detail
 			}
 			else
 			{
-				this.information = System.IO.File.ReadAllText (filePath);
+				// Nothing stored yet, or local storage off: the file is missing and the lists are empty.
+				this.information = System.IO.File.Exists (filePath) ? System.IO.File.ReadAllText (filePath) : string.Empty;
 			}
 
 			BuildData ();
