@@ -116,6 +116,8 @@ public class PuzzleController : MonoBehaviour
         for (int i = 0; i < piecesStartPoint.Count; i++)
         {
             pieces[i].Initialize(piecesStartPoint[i].position, audioSource);
+            // Removed first so a puzzle started again does not handle each piece twice.
+            pieces[i].PiecePositionated -= this.OnPiecePositionated;
             pieces[i].PiecePositionated += this.OnPiecePositionated;
             pieces[i].MoveToFinal();
         }

@@ -145,7 +145,8 @@ public class UIPuzzlePiece : MonoBehaviour
     }
 
     /// <summary>
-    /// Jumps at once, without a tween.
+    /// Jumps at once, without a tween. A running start tween goes on from here, which is how
+    /// InitializePieces scatters the pieces, and the piece counts as placed only once dropped.
     /// </summary>
     public void MoveToFinal()
     {

@@ -50,12 +50,12 @@ public class ObjectivesTests : GameTest
     [Fact]
     public void OnlyTheCurrentObjectiveMovesOnAndUnknownNamesAreIgnored()
     {
-        LevelObjectives objectives = Objectives(Objective("key", "Busca la llave"), Objective("door", "Abre la puerta"));
+        LevelObjectives objectives = Objectives(Objective("key", "Busca la llave"), Objective("door", "Abre la puerta"), Objective("exit", "Sal"));
         Host.Frame();
         objectives.TryCompleteObjective("door");
         objectives.TryCompleteObjective("window");
         Assert.Equal("key", objectives.CurrentObjective.shortName);
         objectives.TryCompleteObjective("key");
-        Assert.Equal("door", objectives.CurrentObjective.shortName);
+        Assert.Equal("exit", objectives.CurrentObjective.shortName);
     }
 }

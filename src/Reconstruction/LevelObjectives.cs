@@ -58,7 +58,7 @@ namespace Reconstruction
         private void TryStartCurrentObjective()
         {
             // Moves on only when there is no current objective or it is already completed, and
-            // then by one step per call.
+            // then to the next one not yet completed.
             if (this.CurrentObjective == null || this.CurrentObjective.IsCompleted)
             {
                 this.SetNextObjective();
@@ -69,9 +69,13 @@ namespace Reconstruction
         /// <summary>Indica el siguiente objetivo.</summary>
         private void SetNextObjective()
         {
-            // ObjectiveChanged fires even when the index moves past the last objective, where
-            // CurrentObjective becomes null.
-            this.currentObjectiveIndex++;
+            // Objectives completed out of order are passed over. ObjectiveChanged fires even when
+            // the index moves past the last objective, where CurrentObjective becomes null.
+            do
+            {
+                this.currentObjectiveIndex++;
+            }
+            while (this.CurrentObjective != null && this.CurrentObjective.IsCompleted);
             if (this.ObjectiveChanged != null)
             {
                 this.ObjectiveChanged();

@@ -46,7 +46,8 @@ namespace Reconstruction.TimedMiniGame.Detail
             if (this.collectablesPicked.Count < this.limitObjectsCanCarry)
             {
                 this.collectablesPicked.Add(collectable);
-                this.menuUI.ShowMessageOnPick();
+                if (this.menuUI != null)
+                    this.menuUI.ShowMessageOnPick();
             }
         }
 
@@ -60,7 +61,8 @@ namespace Reconstruction.TimedMiniGame.Detail
             // missing.
             if (this.score >= this.targetScore)
             {
-                this.menuUI.gameObject.SetActive(false);
+                if (this.menuUI != null)
+                    this.menuUI.gameObject.SetActive(false);
                 this.FinishGame();
             }
             else
@@ -106,7 +108,8 @@ namespace Reconstruction.TimedMiniGame.Detail
             this.FindMinigameMenuUI();
             this.EnableHotspots();
             // Shown as "score/target", e.g. "0/10".
-            this.menuUI.Score.text = this.score + "/" + this.targetScore;
+            if (this.menuUI != null)
+                this.menuUI.Score.text = this.score + "/" + this.targetScore;
         }
 
         private void ActiveCollectables()
@@ -131,7 +134,8 @@ namespace Reconstruction.TimedMiniGame.Detail
             {
                 this.score += collectable.points;
             }
-            this.menuUI.Score.text = this.score + "/" + this.targetScore;
+            if (this.menuUI != null)
+                this.menuUI.Score.text = this.score + "/" + this.targetScore;
         }
 
         private void ClearColletablesPickedList()

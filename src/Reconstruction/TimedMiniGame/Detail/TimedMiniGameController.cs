@@ -105,7 +105,10 @@ namespace Reconstruction.TimedMiniGame.Detail
             if (this.seconds <= 0)
             {
                 this.ExecuteGameOver();
-                timerText.text = "0";
+                if (timerText != null)
+                {
+                    timerText.text = "0";
+                }
             }
             else
             {
