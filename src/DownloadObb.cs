@@ -51,6 +51,7 @@ public class DownloadObb : MonoBehaviour {
             {
                 LoadFirstScene();
             }
+            www.Dispose();
         }
     }
     void Start () {

@@ -108,7 +108,7 @@ namespace UnityEngine
     }
 
     /// <summary>Reads file:// addresses from disk as text; there is no network, so any other address fails.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         public WWW(string url)
         {
@@ -138,6 +138,12 @@ namespace UnityEngine
         public bool isDone
         {
             get { return true; }
+        }
+
+        /// <summary>Lets go of what was read.</summary>
+        public void Dispose()
+        {
+            text = null;
         }
     }
 
