@@ -9,13 +9,13 @@ public class SubtitleBackgrounds : ScriptableObject
     public SubtitleBackground GetBackgroundById(SubtitleBackgroundId id)
     {
         // First entry with the id wins.
-        var characterExpression = this.backgroundSubtitle.Find(ce => ce.BackgroundSubtitleId == id);
-        if (characterExpression == null)
+        var subtitleBackground = this.backgroundSubtitle.Find(sb => sb.BackgroundSubtitleId == id);
+        if (subtitleBackground == null)
         {
             Debug.LogWarning("The id " + id.ToString() + " not found.");
             // A missing id logs a warning and returns an empty entry whose Image is null.
             return new SubtitleBackground();
         }
-        return characterExpression;
+        return subtitleBackground;
     }
 }

@@ -63,13 +63,13 @@ namespace Reconstruccion.EventTracker
 
 		private string CreateNewLine(int count = 1)
 		{
-			string earlyBreak = string.Empty;
+			string lineBreaks = string.Empty;
 			for (int i = 0; i < count; i++)
 			{
-				earlyBreak += System.Environment.NewLine;
+				lineBreaks += System.Environment.NewLine;
 			}
 
-			return earlyBreak;
+			return lineBreaks;
 		}
 		#endregion
 	}
