@@ -150,7 +150,7 @@ namespace Reconstruction.Detail
         {
             float distance = sectionRotor[sectionRotor.Count - 1].transform.localPosition.z;
             distance -= 84.5f;
-            desacceleration = (0f - Mathf.Pow(speed, 2)) / (2 * distance);
+            desacceleration = -Mathf.Pow(speed, 2) / (2 * distance);
         }
 
         private void SetACIsBusStoppedVariable(bool iStopped)

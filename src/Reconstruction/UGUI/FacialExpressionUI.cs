@@ -16,7 +16,7 @@ namespace Reconstruction.UGUI
         private void Awake()
         {
             // Uses the first Image found on this object or its children.
-            this.facialImage = base.gameObject.GetComponentInChildren<Image>();
+            this.facialImage = this.gameObject.GetComponentInChildren<Image>();
         }
 
         public void ShowSprite(Sprite facialExpression)

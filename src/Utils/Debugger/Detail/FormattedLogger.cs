@@ -38,20 +38,19 @@ namespace Utils.Debugger.Detail
 				template = "[{0}] <color={1}>{2}:</color> {3}\n";
 				LoggerColors color = settings.FindColor(type);
 				// Example line: "[12.35] <color=red>Tracking:</color> message".
-				return string.Format(template, GetElapsedTime(), color.ToString(), (type), msg);
+				return string.Format(template, GetElapsedTime(), color.ToString(), type, msg);
 			}
 			else
 			{
 				template = "{0}\t{1}\t{2}";
-				return string.Format(template, GetElapsedTime(), (type), msg);
+				return string.Format(template, GetElapsedTime(), type, msg);
 			}
 		}
 
 		private string GetElapsedTime()
 		{
 			// Seconds since startup rounded to two places, e.g. 12.3456 becomes 12.35.
-			string totalTime = Math.Round(Time.realtimeSinceStartup, 2).ToString();
-			return totalTime;
+			return Math.Round(Time.realtimeSinceStartup, 2).ToString();
 		}
 	}
 }
