@@ -148,7 +148,7 @@ namespace Reconstruction.TimedMiniGame.Detail
         private void ResetScore()
         {
             this.score = 0;
-            AC.GlobalVariables.SetIntegerValue(0, 0, true);
+            AC.GlobalVariables.SetIntegerValue(PICKED_COUNT_LOCAL_VARIABLE_ID, 0, true);
         }
 
         private void RunDeliverCutscene()
